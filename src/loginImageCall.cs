@@ -15,6 +15,8 @@ public class loginImageCall : MonoBehaviour
     public Sprite spriteIm;
     public string line;
     public bool link =false;
+    // Where the promo link is fetched from; a scene points it at its own server.
+    public string linkAddress = "https://images.example/getImageLink";
     // Start is called before the first frame update
     void Start()
     {
@@ -24,7 +26,7 @@ public class loginImageCall : MonoBehaviour
     IEnumerator getLinkFunc()
     {
         imageGet img = new imageGet();
-             UnityWebRequest www = UnityWebRequest.Get("https://images.example/getImageLink");
+             UnityWebRequest www = UnityWebRequest.Get(linkAddress);
         // Four-second limit so a slow image server does not hold the login screen.
         www.timeout = 4;
          yield return www.SendWebRequest();

@@ -1,11 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Exposes DownloadToFile for content, ticket number and file name; it has no body here.
+/// Saves a ticket: DownloadToFile writes its content to the file filename.
 /// </summary>
 public class newTabWebgl : MonoBehaviour
 {
     public void DownloadToFile(string content, string tickNum, string filename)
     {
+        System.IO.File.WriteAllText(filename, content);
+        Debug.Log("Ticket " + tickNum + " saved to " + filename);
     }
 }
