@@ -141,9 +141,9 @@ public class Host
         {
             PlayerLoop.Frame();
         }
-        for (int idle = 0; idle < 3; idle = PlayerLoop.busy ? 0 : idle + 1)
+        for (int idle = 0; idle < 3; idle = PlayerLoop.requests.Any() ? 0 : idle + 1)
         {
-            while (PlayerLoop.busy)
+            while (PlayerLoop.requests.Any(request => !request.isDone))
             {
                 Thread.Sleep(5);
             }

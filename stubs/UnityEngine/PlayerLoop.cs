@@ -75,9 +75,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// True while a coroutine waits on a request that is not done yet.
+        /// The requests that coroutines wait on, done or not, until they resume.
         /// </summary>
-        public static bool busy => coroutines.Any(c => c.wait is AsyncOperation operation && !operation.isDone);
+        public static IEnumerable<AsyncOperation> requests => coroutines.Where(c => !c.stopped).Select(c => c.wait).OfType<AsyncOperation>();
 
         internal static void Wake(GameObject gameObject)
         {
