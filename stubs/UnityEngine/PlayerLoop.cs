@@ -13,7 +13,7 @@ namespace UnityEngine
         /// <summary>
         /// Game time that one frame advances.
         /// </summary>
-        public const float step = 0.02f;
+        const float step = 0.02f;
         internal static int frame;
         internal static bool building;
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
