@@ -68,8 +68,9 @@ public class Host
                     SceneManager.LoadScene(int.Parse(words[1]));
                     break;
                 case "click":
-                    EventSystem.current.currentSelectedGameObject = Find(words[1]);
-                    Button button = Find(words[1]).GetComponent<Button>();
+                    GameObject pressed = Find(words[1]);
+                    EventSystem.current.currentSelectedGameObject = pressed;
+                    Button button = pressed.GetComponent<Button>();
                     if (button.interactable)
                     {
                         button.onClick();
