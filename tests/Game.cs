@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +46,11 @@ public sealed class Game : IDisposable
     public T Get<T>(string name)
     {
         return host.Find(name).GetComponent<T>();
+    }
+
+    public string Text(string name)
+    {
+        return Get<TextMeshProUGUI>(name).text;
     }
 
     public void Write(string path, string text)

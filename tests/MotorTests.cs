@@ -23,11 +23,6 @@ public class MotorTests
         return game.Get<thousandmainLogic>("game").betvalue;
     }
 
-    static string Text(Game game, string name)
-    {
-        return game.Get<TextMeshProUGUI>(name).text;
-    }
-
     [Fact]
     public void DigitsTypesAndFiltersFillTheChosenGroupsTables()
     {
@@ -38,9 +33,9 @@ public class MotorTests
         Assert.Equal(keys, Tables(game)[2].Keys);
         Assert.All(Tables(game)[0].Values, stake => Assert.Equal(5, stake));
         Assert.Empty(Tables(game)[1]);
-        Assert.Equal("123,132,213,231,312,321,", Text(game, "text0"));
-        Assert.Equal("6x5=30", Text(game, "textTotal0"));
-        Assert.Equal("60", Text(game, "betDoubleText"));
+        Assert.Equal("123,132,213,231,312,321,", game.Text("text0"));
+        Assert.Equal("6x5=30", game.Text("textTotal0"));
+        Assert.Equal("60", game.Text("betDoubleText"));
     }
 
     [Theory]
@@ -51,7 +46,7 @@ public class MotorTests
     {
         using Game game = Motor("1", "2", "allTwo", filter, "groupB");
         game.Do("click generateNumbersThree");
-        Assert.Equal(texts, Enumerable.Range(0, 6).Select(i => Text(game, "text" + i)));
+        Assert.Equal(texts, Enumerable.Range(0, 6).Select(i => game.Text("text" + i)));
         Assert.Equal(texts.SelectMany(t => t.Split(',', System.StringSplitOptions.RemoveEmptyEntries)), Tables(game)[1].Keys);
     }
 
@@ -78,7 +73,7 @@ public class MotorTests
         game.Do("click 15", "type NewNum 008", "click indiAdd");
         Assert.Equal(6, Tables(game)[0]["008"]);
         Assert.Equal(8, listing.childCount);
-        Assert.Equal("16", Text(game, "betDoubleText"));
+        Assert.Equal("16", game.Text("betDoubleText"));
         game.Do("click clearNewMotor");
         Assert.All(Tables(game), table => Assert.Empty(table));
         Assert.Equal(0, listing.childCount);
@@ -114,8 +109,8 @@ public class MotorTests
         Assert.Empty(Tables(game)[0]);
         Assert.Equal(6, Tables(game)[1].Count);
         Assert.False(game.Get<Toggle>("td").isOn);
-        Assert.Equal("", Text(game, "text0"));
-        Assert.Equal("0", Text(game, "betDoubleText"));
+        Assert.Equal("", game.Text("text0"));
+        Assert.Equal("0", game.Text("betDoubleText"));
 
         game.Do("toggle td on", "toggle allDifferent on", "toggle 1 on", "toggle 2 on", "toggle 3 on", "click generateNumbersThree");
         game.host.Find("motor").SetActive(false);

@@ -13,11 +13,6 @@ public class PickTests
         return DateTime.Today.AddHours(hour).AddMinutes(minute).ToString("t");
     }
 
-    static string Text(Game game, string name)
-    {
-        return game.Get<TextMeshProUGUI>(name).text;
-    }
-
     static Game Thousand(int hour, int minute)
     {
         var game = new Game(1);
@@ -30,13 +25,13 @@ public class PickTests
     {
         using Game game = Thousand(9, 0);
         game.Do("click openAdvancePanel");
-        Assert.Equal("Remaining Draw : 52", Text(game, "totalText"));
+        Assert.Equal("Remaining Draw : 52", game.Text("totalText"));
         Assert.Equal(T(21, 45), game.Get<timeToggleClass>("time51").times);
         game.Do("type selectNums 3", "click numSelect", "click closeAdvancePanel");
         Assert.Equal(new[] { T(9, 0), T(9, 15), T(9, 30) }, game.Get<advanceBet>("advancePanel").selectedTimes);
-        Assert.Equal("30", Text(game, "betText"));
-        Assert.Equal("300", Text(game, "betDoubleText"));
-        Assert.Equal("3", Text(game, "selectedText"));
+        Assert.Equal("30", game.Text("betText"));
+        Assert.Equal("300", game.Text("betDoubleText"));
+        Assert.Equal("3", game.Text("selectedText"));
         Assert.False(game.host.Find("advancePanel").activeSelf);
     }
 
@@ -48,15 +43,15 @@ public class PickTests
         using var game = new Game(scene);
         game.Get<mainLogicATwo>("game").dateValue5 = DateTime.Today.AddHours(10);
         game.Do("click openAdvancePanel");
-        Assert.Equal("Remaining Draw : " + shown, Text(game, "totalText"));
+        Assert.Equal("Remaining Draw : " + shown, game.Text("totalText"));
         game.Do("type selectNums 2", "click numSelect");
-        Assert.Equal("50", Text(game, "betText"));
+        Assert.Equal("50", game.Text("betText"));
         game.Do("click closeAdvancePanel");
         dynamic advance = game.host.Find("advancePanel").GetComponents<UnityEngine.MonoBehaviour>()[0];
         Assert.Equal(new[] { T(hour, minute), T(hour, minute + 15) }, advance.selectedTimes);
-        Assert.Equal("20", Text(game, "betText"));
+        Assert.Equal("20", game.Text("betText"));
         game.Do("click openAdvancePanel", "click numSelect");
-        Assert.Equal("100", Text(game, "betText"));
+        Assert.Equal("100", game.Text("betText"));
     }
 
     [Fact]
@@ -79,11 +74,11 @@ public class PickTests
         using Game game = Thousand(9, 0);
         var advance = game.Get<advanceBet>("advancePanel");
         game.Do("click onOutSelect");
-        Assert.Equal("Remaining Draw : 52", Text(game, "totalText"));
+        Assert.Equal("Remaining Draw : 52", game.Text("totalText"));
         Assert.Equal(T(13, 15), advance.timeToogles[51].times);
         game.Do("type outSelectNums 2", "click numSelect");
         Assert.Equal(new[] { T(9, 0), T(9, 5) }, advance.selectedTimes);
-        Assert.Equal("200", Text(game, "betDoubleText"));
+        Assert.Equal("200", game.Text("betDoubleText"));
         game.Get<thousandmainLogic>("game").sceneNum = 1;
         game.Do("click numSelect");
         Assert.Empty(advance.selectedTimes);
@@ -98,7 +93,7 @@ public class PickTests
         Assert.Empty(advance.selectedTimes);
         game.Do("click closeAdvancePanel", "click delect", "click onOutSelect", "click selectAll");
         Assert.Equal(12, advance.selectedTimes.Count);
-        Assert.Equal("120", Text(game, "betText"));
+        Assert.Equal("120", game.Text("betText"));
         game.Do("click selectAll");
         Assert.Empty(advance.selectedTimes);
     }
@@ -111,9 +106,9 @@ public class PickTests
         Assert.Empty(game.Get<advanceBet>("advancePanel").selectedTimes);
         Assert.Equal("", game.Get<TMP_InputField>("selectNums").text);
         Assert.Equal("", game.Get<TMP_InputField>("outSelectNums").text);
-        Assert.Equal("0", Text(game, "betText"));
-        Assert.Equal("100", Text(game, "betDoubleText"));
-        Assert.Equal("0", Text(game, "selectedText"));
+        Assert.Equal("0", game.Text("betText"));
+        Assert.Equal("100", game.Text("betDoubleText"));
+        Assert.Equal("0", game.Text("selectedText"));
     }
 
     [Theory]
@@ -134,6 +129,6 @@ public class PickTests
             game.Get<mainLogicATwo>("game").dateValue5 = first;
         }
         game.Do("click openAdvancePanel");
-        Assert.Equal("Remaining Draw : " + shown, Text(game, "totalText"));
+        Assert.Equal("Remaining Draw : " + shown, game.Text("totalText"));
     }
 }

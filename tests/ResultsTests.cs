@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using TMPro;
 using Xunit;
 
 /// <summary>
@@ -23,7 +22,7 @@ public class ResultsTests
         game.host.Wait(0.1f);
         var results = game.Get<resultApkSeperate>("results");
         Assert.Equal(new[] { "    09:00 AM    111    222    333    444    555", "    09:15 AM    101    202    303    404    505" }, results.resultsGroup.Select(r => r.nums.text));
-        Assert.Equal(DateTime.Today.ToString("yyyy - MM - dd"), game.Get<TextMeshProUGUI>("dateClear").text);
+        Assert.Equal(DateTime.Today.ToString("yyyy - MM - dd"), game.Text("dateClear"));
 
         game.Do("pick day 0", "click viewDateResults");
         game.host.Wait(0.1f);
