@@ -26,6 +26,7 @@ public class footballAdvanceBet : MonoBehaviour
         enabledObj = 0;
         // The extra 15 minutes starts the list at the draw after dateValue5.
         System.DateTime seconddate= MainLogic.dateValue5.AddMinutes(15);
+        if (seconddate.Hour < 10) seconddate = seconddate.Date.AddHours(10);
         int total = 0;
         for (int i = 0; i < timeToogles.Length; i++)
         {
@@ -150,7 +151,7 @@ public class footballAdvanceBet : MonoBehaviour
         }
         selectedTimes.Clear();
         selectNums.text = "";
-        MainLogic.betText.text = (MainLogic.betMoneyTarget * selectedTimes.Count).ToString();
+        MainLogic.betText.text = MainLogic.betMoneyTarget.ToString();
      
     }
 

@@ -40,8 +40,9 @@ public class advanceBet : MonoBehaviour
 
 
         }
-        // seconddate only advances inside the 9:00 to 21:59 window, so once it passes 21:59 no
-        // more toggles are shown.
+        // seconddate only advances inside the 9:00 to 21:59 window, so before 9:00 it starts at
+        // 9:00 and once it passes 21:59 no more toggles are shown.
+        if (seconddate.Hour < 9) seconddate = seconddate.Date.AddHours(9);
         for (int i = 0; i < timeToogles.Length; i++)
         {
             Debug.Log(seconddate.Hour);
@@ -78,7 +79,9 @@ public class advanceBet : MonoBehaviour
     /// </summary>
     public void onOutSelect()
     {
+        enabledObj = 0;
         System.DateTime seconddate = MainLogic.apimain.datevalue1;
+        if (seconddate.Hour < 9) seconddate = seconddate.Date.AddHours(9);
         for (int i = 0; i < timeToogles.Length; i++)
         {
             timeToogles[i].gameObject.SetActive(false);
@@ -94,8 +97,6 @@ public class advanceBet : MonoBehaviour
             Debug.Log(seconddate.Hour);
             if (seconddate.Hour < 22 && seconddate.Hour > 8)
             {
-                // enabledObj is not reset at the start here, so it adds to any count left from
-                // OnEnable unless delect ran first.
                 enabledObj++;
                 timeToogles[i].gameObject.SetActive(true);
                 timeToogles[i].times = seconddate.ToString("t");
@@ -197,10 +198,12 @@ public class advanceBet : MonoBehaviour
 
         if (selectedTimes.Count > 0)
         {
+            MainLogic.betText.text = (MainLogic.betMoney * MainLogic.apimain.advancebet.selectedTimes.Count).ToString();
             MainLogic.betDoubleText.text = (MainLogic.betMoney * MainLogic.apimain.advancebet.selectedTimes.Count * MainLogic.multiplier).ToString();
         }
         else
         {
+            MainLogic.betText.text = MainLogic.betMoney.ToString();
             MainLogic.betDoubleText.text = (MainLogic.betMoney * MainLogic.multiplier).ToString();
         }
     }
@@ -259,7 +262,7 @@ public class advanceBet : MonoBehaviour
         }
         selectedTimes.Clear();
         selectNums.text = "";
-        MainLogic.betText.text = (MainLogic.betMoney * MainLogic.apimain.advancebet.selectedTimes.Count).ToString();
+        MainLogic.betText.text = MainLogic.betMoney.ToString();
         MainLogic.betDoubleText.text = (MainLogic.betMoney * MainLogic.multiplier).ToString();
         if (MainLogic.sceneNum == 2)
         {

@@ -35,8 +35,9 @@ public class cardGameAdvance : MonoBehaviour
 
 
         }
-        // Slots start at dateValue5, 15 minutes apart, shown only from 10:00 to 21:59; timeToogles
-        // needs at least 52 entries.
+        // Slots start at dateValue5, or at 10:00 when that is earlier, 15 minutes apart, shown only
+        // from 10:00 to 21:59; timeToogles needs at least 52 entries.
+        if (seconddate.Hour < 10) seconddate = seconddate.Date.AddHours(10);
         for (int i = 0; i < 52; i++)
         {
             Debug.Log(seconddate.Hour);
@@ -156,7 +157,7 @@ public class cardGameAdvance : MonoBehaviour
         }
         selectedTimes.Clear();
         selectNums.text = "";
-        MainLogic.betText.text = (MainLogic.betMoneyTarget * selectedTimes.Count).ToString();
+        MainLogic.betText.text = MainLogic.betMoneyTarget.ToString();
      
     }
 

@@ -26,7 +26,7 @@ public class loginImageCall : MonoBehaviour
     IEnumerator getLinkFunc()
     {
         imageGet img = new imageGet();
-             UnityWebRequest www = UnityWebRequest.Get(linkAddress);
+             using UnityWebRequest www = UnityWebRequest.Get(linkAddress);
         // Four-second limit so a slow image server does not hold the login screen.
         www.timeout = 4;
          yield return www.SendWebRequest();
@@ -49,7 +49,7 @@ public class loginImageCall : MonoBehaviour
     IEnumerator getImage(string media)
     {
         Debug.Log("sfndjkb");
-            UnityWebRequest request = UnityWebRequestTexture.GetTexture(media);
+            using UnityWebRequest request = UnityWebRequestTexture.GetTexture(media);
             yield return request.SendWebRequest();
 
             if (request.error != null)

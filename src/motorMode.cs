@@ -35,6 +35,10 @@ public class motorMode : MonoBehaviour
         money=1;
         // Highlights the first stake button to match the reset stake of 1; this assumes ims[0]
         // stands for a stake of 1.
+        for (int i = 0; i < ims.Length; i++)
+        {
+            ims[i].SetActive(false);
+        }
         ims[0].SetActive(true);
     }
     public void normalMode()
@@ -527,8 +531,10 @@ public class motorMode : MonoBehaviour
             allTwo.isOn=false;
             api.TmainLogic.betMoney=0;
             api.TmainLogic.betDoubleText.text= api.TmainLogic.betMoney.ToString();
-            // Only the table at copyGroup is emptied here, not all five.
-            api.TmainLogic.betvalue[api.TmainLogic.copyGroup].Clear();
+            for (int h = 0; h < 5; h++)
+            {
+                api.TmainLogic.betvalue[h].Clear();
+            }
         }
     }
 
@@ -709,6 +715,8 @@ public class motorMode : MonoBehaviour
         {
             api.TmainLogic.betvalue[h].Clear();
         }
+        api.TmainLogic.betMoney=0;
+        api.TmainLogic.betDoubleText.text= api.TmainLogic.betMoney.ToString();
         foreach (Transform child in parentIns.transform) {
             Destroy(child.gameObject);
         }

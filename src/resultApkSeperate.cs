@@ -120,6 +120,9 @@ public class resultApkSeperate : MonoBehaviour
 
     public void viewDateResults()
     {
+        // A load still under way would share onlyResults and resultsGroup with this one.
+        StopAllCoroutines();
+        onlyResults = false;
         StartCoroutine(ViewResults());
     }
 
@@ -150,7 +153,7 @@ public class resultApkSeperate : MonoBehaviour
         string media =urls[j];
         apiMain.resultsApi results = new apiMain.resultsApi();
         // The year option holds two digits, so "20" is prefixed to build a yyyy-mm-dd style date.
-        UnityWebRequest request = UnityWebRequest.Get(media + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
+        using UnityWebRequest request = UnityWebRequest.Get(media + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
         Debug.Log(media + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
         yield return request.SendWebRequest();
 
@@ -171,8 +174,8 @@ public class resultApkSeperate : MonoBehaviour
             results = JsonUtility.FromJson<apiMain.resultsApi>(datas);
             dateClear.text = ("20" +year.options[year.value].text)+ " - " + month.options[month.value].text + " - " + day.options[day.value].text;
             indiResultsSepOne indiObject=null;
-            // Only the first server creates rows; later servers must return at least as many
-            // entries, in the same draw-time order, or indexing past the end throws.
+            // Only the first server creates rows; later servers fill them in the same draw-time
+            // order, as far as their entries go.
             if (j == 0)
             {
                 for (int i = 0; i < results.api_result.Length; i++)
@@ -188,7 +191,7 @@ public class resultApkSeperate : MonoBehaviour
             else
             {
                 Debug.Log(resultsGroup.Count.ToString() + "   " + results.api_result.Length.ToString());
-                for (int i = 0; i < resultsGroup.Count; i++)
+                for (int i = 0; i < resultsGroup.Count && i < results.api_result.Length; i++)
                 {
                     resultsGroup[i].nums.text += "    " + results.api_result[i].result.Substring(3);
                 }

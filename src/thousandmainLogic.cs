@@ -21,5 +21,4 @@ public class thousandmainLogic : MonoBehaviour
     /// One table a group, number key to stake.
     /// </summary>
     public Dictionary<string, int>[] betvalue = { new Dictionary<string, int>(), new Dictionary<string, int>(), new Dictionary<string, int>(), new Dictionary<string, int>(), new Dictionary<string, int>() };
-    public int copyGroup;
 }

@@ -76,6 +76,7 @@ public class MotorTests
         Assert.Equal("16", game.Text("betDoubleText"));
         game.Do("click clearNewMotor");
         Assert.All(Tables(game), table => Assert.Empty(table));
+        Assert.Equal("0", game.Text("betDoubleText"));
         Assert.Equal(0, listing.childCount);
     }
 
@@ -102,12 +103,11 @@ public class MotorTests
     }
 
     [Fact]
-    public void ClearMotorActsOnlyWithThePanelOpenAndEmptiesOnlyTheCopyGroupTable()
+    public void ClearMotorActsOnlyWithThePanelOpenAndEmptiesEveryGroupTable()
     {
         using Game game = Motor("1", "2", "3", "td", "allDifferent", "groupA", "groupB");
         game.Do("click generateNumbersThree", "click clearMotor");
-        Assert.Empty(Tables(game)[0]);
-        Assert.Equal(6, Tables(game)[1].Count);
+        Assert.All(Tables(game), table => Assert.Empty(table));
         Assert.False(game.Get<Toggle>("td").isOn);
         Assert.Equal("", game.Text("text0"));
         Assert.Equal("0", game.Text("betDoubleText"));

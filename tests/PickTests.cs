@@ -66,6 +66,9 @@ public class PickTests
         }
         game.Do("type selectNums 4", "click numSelect");
         Assert.Equal(4, game.Get<advanceBet>("advancePanel").timeToogles.Count(t => t.thisToggle.isOn));
+        game.Do("click onOutSelect", "type selectNums 13", "click numSelect");
+        Assert.Equal("Remaining Draw : 12", game.Text("totalText"));
+        Assert.DoesNotContain(game.Get<advanceBet>("advancePanel").timeToogles, t => t.thisToggle.isOn);
     }
 
     [Fact]
@@ -106,16 +109,17 @@ public class PickTests
         Assert.Empty(game.Get<advanceBet>("advancePanel").selectedTimes);
         Assert.Equal("", game.Get<TMP_InputField>("selectNums").text);
         Assert.Equal("", game.Get<TMP_InputField>("outSelectNums").text);
-        Assert.Equal("0", game.Text("betText"));
+        Assert.Equal("10", game.Text("betText"));
         Assert.Equal("100", game.Text("betDoubleText"));
         Assert.Equal("0", game.Text("selectedText"));
     }
 
     [Theory]
     [InlineData(1, 21, 30, 2)]
-    [InlineData(1, 8, 45, 0)]
+    [InlineData(1, 8, 45, 52)]
     [InlineData(2, 21, 30, 2)]
-    [InlineData(2, 9, 45, 0)]
+    [InlineData(2, 9, 45, 48)]
+    [InlineData(3, 9, 30, 48)]
     public void SlotsAreShownFromTheFirstDrawInsideTheDayWindow(int scene, int hour, int minute, int shown)
     {
         using var game = new Game(scene);

@@ -35,6 +35,21 @@ public class ResultsTests
     }
 
     [Fact]
+    public void ViewingTwiceAtOnceAndAServerWithFewerDrawsGiveOneSetOfRows()
+    {
+        using var game = new Game(4);
+        for (int k = 1; k <= 5; k++)
+        {
+            game.Write("results" + k + "/" + Day + DateTime.Today.ToString("yyyy-MM-dd") + ".json", "[{\"drawtime\":\"09:00 AM\",\"result\":\"ABC" + k + k + k + "\"}" + (k == 2 ? "]" : ",{\"drawtime\":\"09:15 AM\",\"result\":\"ABC" + k + "0" + k + "\"}]"));
+        }
+        game.host.Wait(0.1f);
+        game.Do("click viewDateResults", "click viewDateResults");
+        game.host.Wait(0.1f);
+        Assert.Equal(new[] { "    09:00 AM    111    222    333    444    555", "    09:15 AM    101    303    404    505" }, game.Get<resultApkSeperate>("results").resultsGroup.Select(r => r.nums.text));
+        Assert.Equal(2, game.host.Find("rows").transform.childCount);
+    }
+
+    [Fact]
     public void RefusedServerSetsNetworkErrorAndLoadsSceneZero()
     {
         using var game = new Game(4, serve: false);

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
         string url;
@@ -33,6 +33,14 @@ namespace UnityEngine.Networking
         public AsyncOperation SendWebRequest()
         {
             return new AsyncOperation(Send());
+        }
+
+        /// <summary>
+        /// Releases what the request holds: here, the body received.
+        /// </summary>
+        public void Dispose()
+        {
+            downloadHandler.data = Array.Empty<byte>();
         }
 
         async Task Send()

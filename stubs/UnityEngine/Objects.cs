@@ -229,5 +229,13 @@ namespace UnityEngine
             }
             return coroutine;
         }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine coroutine in PlayerLoop.coroutines)
+            {
+                coroutine.stopped |= coroutine.owner == this;
+            }
+        }
     }
 }
