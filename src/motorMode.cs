@@ -508,7 +508,7 @@ public class motorMode : MonoBehaviour
     /// </summary>
     public void clearMotor()
     {
-        if(api.TmainLogic.motor.gameObject.activeInHierarchy==true)
+        if(api.TmainLogic.motor.activeInHierarchy==true)
         {
             for (int i = 0; i < texts.Length; i++)
             {
@@ -547,9 +547,8 @@ public class motorMode : MonoBehaviour
         if(fromRange.text.Length==3 && toRange.text.Length==3)
         {
             
-            int from=0,to=0;
-            from = int.Parse(fromRange.text);
-            to= int.Parse(toRange.text);
+            int from = int.Parse(fromRange.text);
+            int to= int.Parse(toRange.text);
             // An equal or reversed range adds nothing and leaves the fields unchanged.
             if(from<to)
             {
@@ -576,10 +575,9 @@ public class motorMode : MonoBehaviour
                                 // Unlike the generated bets, repeated entries accumulate: an
                                 // existing key has the stake added to it rather than being
                                 // skipped.
-                                if(api.TmainLogic.betvalue[i].ContainsKey(num.ToString()))
+                                if(api.TmainLogic.betvalue[i].ContainsKey(num))
                                 {
-                                    int previousBet = api.TmainLogic.betvalue[i][num];
-                                    api.TmainLogic.betvalue[i][num]= previousBet + money;
+                                    api.TmainLogic.betvalue[i][num]+= money;
                                     api.TmainLogic.betMoney+= money; 
                                 }
                                 else
@@ -614,9 +612,7 @@ public class motorMode : MonoBehaviour
                             {
                                 if(api.TmainLogic.betvalue[i].ContainsKey(num + "B"))
                                 {
-                                    int previousBet = 0;
-                                    previousBet =api.TmainLogic.betvalue[i][num + "B"] + money;
-                                    api.TmainLogic.betvalue[i][num + "B"]= previousBet;
+                                    api.TmainLogic.betvalue[i][num + "B"]+= money;
                                     api.TmainLogic.betMoney+= money;
                                 }
                                 else
@@ -661,24 +657,20 @@ public class motorMode : MonoBehaviour
                         // The text is used as typed; no zero-padding or digit check is done here.
                         if(api.TmainLogic.betvalue[i].ContainsKey(NewNum.text))
                         {
-                            int previousBet = 0;
-                            previousBet =api.TmainLogic.betvalue[i][NewNum.text] + money;
-                            api.TmainLogic.betvalue[i][NewNum.text]= previousBet;
+                            api.TmainLogic.betvalue[i][NewNum.text]+= money;
                             api.TmainLogic.betMoney+= money; 
                         }
                         else
                         {
                             api.TmainLogic.betMoney+=money; 
-                            api.TmainLogic.betvalue[i].Add(NewNum.text.ToString(),money);
+                            api.TmainLogic.betvalue[i].Add(NewNum.text,money);
                         }
                     }
                     else
                     {
                        if(api.TmainLogic.betvalue[i].ContainsKey(NewNum.text + "B"))
                         {
-                            int previousBet = 0;
-                            previousBet =api.TmainLogic.betvalue[i][NewNum.text + "B"] + money;
-                            api.TmainLogic.betvalue[i][NewNum.text + "B"]= previousBet;
+                            api.TmainLogic.betvalue[i][NewNum.text + "B"]+= money;
                             api.TmainLogic.betMoney+= money;
                         }
                         else
