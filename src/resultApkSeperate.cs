@@ -22,7 +22,7 @@ public class resultApkSeperate : MonoBehaviour
     public TMP_Dropdown timeSelect;
     public Transform indiParent;
     public List<indiResultsSepOne> resultsGroup = new List<indiResultsSepOne>();
-    bool onlyResults = false;
+    bool serverLoaded = false;
     public GameObject indiObj;
     public List<int> dayContain = new List<int>();
     public string[] urls;
@@ -53,10 +53,9 @@ public class resultApkSeperate : MonoBehaviour
         }
         resultsGroup.Clear();
         month.value = System.DateTime.Now.Month - 1;
-        string yearC = System.DateTime.Now.Year.ToString();
         // Year options are assumed to start at 2022, so option index is the two-digit year minus
         // 22; for 2025 that gives 3.
-        year.value = int.Parse(yearC.Substring(2))-22;
+        year.value = int.Parse(System.DateTime.Now.Year.ToString().Substring(2))-22;
 
         // dayContain lists zero-based month indexes that get 31 days; every other month gets 30,
         // so February also shows 30 days.
@@ -107,22 +106,22 @@ public class resultApkSeperate : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             StartCoroutine(otherResultsFunc(i));
-            // onlyResults is set only on success; after a network error the scene reloads and this
+            // serverLoaded is set only on success; after a network error the scene reloads and this
             // loop never resumes.
-            while (!onlyResults)
+            while (!serverLoaded)
             {
                 yield return null;
             }
-            onlyResults = false;
+            serverLoaded = false;
         }
     }
 
 
     public void viewDateResults()
     {
-        // A load still under way would share onlyResults and resultsGroup with this one.
+        // A load still under way would share serverLoaded and resultsGroup with this one.
         StopAllCoroutines();
-        onlyResults = false;
+        serverLoaded = false;
         StartCoroutine(ViewResults());
     }
 
@@ -140,18 +139,17 @@ public class resultApkSeperate : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             StartCoroutine(otherResultsFunc(i));
-            while (!onlyResults)
+            while (!serverLoaded)
             {
                 yield return null;
             }
-            onlyResults = false;
+            serverLoaded = false;
         }
     }
 
     IEnumerator otherResultsFunc(int j)
     {
         string media =urls[j];
-        apiMain.resultsApi results = new apiMain.resultsApi();
         // The year option holds two digits, so "20" is prefixed to build a yyyy-mm-dd style date.
         using UnityWebRequest request = UnityWebRequest.Get(media + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
         Debug.Log(media + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
@@ -171,7 +169,7 @@ public class resultApkSeperate : MonoBehaviour
             // so it is wrapped in an object with an api_result field.
             string datas = "{\"api_result\":" + request.downloadHandler.text + "}";
             Debug.Log(datas);
-            results = JsonUtility.FromJson<apiMain.resultsApi>(datas);
+            apiMain.resultsApi results = JsonUtility.FromJson<apiMain.resultsApi>(datas);
             dateClear.text = ("20" +year.options[year.value].text)+ " - " + month.options[month.value].text + " - " + day.options[day.value].text;
             indiResultsSepOne indiObject=null;
             // Only the first server creates rows; later servers fill them in the same draw-time
@@ -184,7 +182,7 @@ public class resultApkSeperate : MonoBehaviour
                     resultsGroup.Add(indiObject);
                     // The first three characters of each result are dropped; results shorter than
                     // three characters throw.
-                    indiObject.nums.text = "    " + results.api_result[i].drawtime + "    " + (results.api_result[i].result).Substring(3);
+                    indiObject.nums.text = "    " + results.api_result[i].drawtime + "    " + results.api_result[i].result.Substring(3);
 
                 }
             }
@@ -197,7 +195,7 @@ public class resultApkSeperate : MonoBehaviour
                 }
             }
 
-            onlyResults = true;
+            serverLoaded = true;
         }
 
     }
