@@ -25,7 +25,6 @@ public class loginImageCall : MonoBehaviour
 
     IEnumerator getLinkFunc()
     {
-        imageGet img = new imageGet();
              using UnityWebRequest www = UnityWebRequest.Get(linkAddress);
         // Four-second limit so a slow image server does not hold the login screen.
         www.timeout = 4;
@@ -34,7 +33,7 @@ public class loginImageCall : MonoBehaviour
          Debug.Log(www.downloadHandler.text);
         if(www.error == null)
         {
-            img = JsonUtility.FromJson<imageGet>(www.downloadHandler.text);
+            imageGet img = JsonUtility.FromJson<imageGet>(www.downloadHandler.text);
             // link and line are set before the image arrives, so link can be true while spriteIm
             // is still empty.
             if(img.imageLink != null && img.imageLink != "")
@@ -54,7 +53,7 @@ public class loginImageCall : MonoBehaviour
 
             if (request.error != null)
             {
-                Debug.Log(""+request.error);
+                Debug.Log(request.error);
             }
             else
             {
